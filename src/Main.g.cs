@@ -46,7 +46,7 @@ namespace RESIZER {
                 //RESIZE?
                 if ((args[1].ToUpper() == "-RESIZE"))
                 {
-                    if (numargs < 4) { LastCode = -1; return; }
+                    if (numargs < 4 || args[2].Length == 0) { LastCode = -1; return; }
                     //_x_?
                     if (args[2].ToUpper()[0] == 'X')
                     {
@@ -91,6 +91,7 @@ namespace RESIZER {
                     if (args[2].ToUpper()[args[2].Count() - 1] == '!')
                     {
                         string val;
+                        if (args[2].ToUpper().IndexOf('X') < 0) { LastCode = -1; return; }
                         val = args[2].Remove(args[2].ToUpper().IndexOf('X'));
                         int ancho, alto;
                         if (!Int32.TryParse(val, out ancho))
@@ -115,6 +116,7 @@ namespace RESIZER {
                         // resize
                         ResizeImageFile(args[3], ancho, alto, 0);
                     }
+                    else { LastCode = -1; return; }
                 }
 
                 //Rotate?
@@ -141,6 +143,7 @@ namespace RESIZER {
                 {
                     ConvertToJPG(args[1], args[2]);
                 }
+                else { LastCode = -1; return; }
 
             }
         }
@@ -153,9 +156,6 @@ namespace RESIZER {
                 BitmapSource RotatedImage = RotateImage(RutaOriginal, grados);
 
                 LastCode = -3;
-                //borra el archivo original
-                File.Delete(RutaOriginal);
-                
                 string NewName;
                 NewName = RutaOriginal.ToUpper();
                 if (NewName.Substring(NewName.Length - 5) == ".TIFF") { NewName = NewName.Substring(0, NewName.Length - 5) + ".JPG"; }
@@ -165,7 +165,7 @@ namespace RESIZER {
                 if (NewName.Substring(NewName.Length - 4) == ".BMP") { NewName = NewName.Substring(0, NewName.Length - 4) + ".JPG"; }
 
                 LastCode = -4;
-                using (FileStream stream = new FileStream(NewName, FileMode.Create))
+                using (FileStream stream = new FileStream(NewName + ".tmp", FileMode.Create))
                 {
                     
                     JpegBitmapEncoder encoder = new JpegBitmapEncoder();
@@ -175,6 +175,11 @@ namespace RESIZER {
                     encoder.Save(stream);
                     stream.Close();
                 }
+                LastCode = -3;
+                //borra el archivo original y pone el nuevo en su lugar
+                File.Delete(RutaOriginal);
+                File.Delete(NewName);
+                File.Move(NewName + ".tmp", NewName);
             }
             catch
             {
@@ -193,7 +198,7 @@ namespace RESIZER {
                 bi.BeginInit();
                 bi.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
                 bi.CacheOption = BitmapCacheOption.OnLoad;
-                bi.UriSource = new Uri(Ruta);
+                bi.UriSource = new Uri(Path.GetFullPath(Ruta));
                 bi.EndInit();
                 
                 LastCode = -4;
@@ -223,8 +228,6 @@ namespace RESIZER {
                 LastCode = -2;
                 BitmapSource ResizeImagen = ResizeImage(RutaOriginal, maxX, maxY, percent);
                 LastCode = -3;
-                //borra el archivo original
-                File.Delete(RutaOriginal);
                 string NewName;
                 NewName = RutaOriginal.ToUpper();
                 if (NewName.Substring(NewName.Length - 5) == ".TIFF") { NewName = NewName.Substring(0, NewName.Length - 5) + ".JPG"; }
@@ -234,7 +237,7 @@ namespace RESIZER {
                 if (NewName.Substring(NewName.Length - 4) == ".BMP") { NewName = NewName.Substring(0, NewName.Length - 4) + ".JPG"; }
 
                 LastCode = -4;
-                using (FileStream stream = new FileStream(NewName, FileMode.Create))
+                using (FileStream stream = new FileStream(NewName + ".tmp", FileMode.Create))
                 {
                     
                     JpegBitmapEncoder encoder = new JpegBitmapEncoder();
@@ -243,6 +246,11 @@ namespace RESIZER {
                     encoder.Save(stream);
                     stream.Close();
                 }
+                LastCode = -3;
+                //borra el archivo original y pone el nuevo en su lugar
+                File.Delete(RutaOriginal);
+                File.Delete(NewName);
+                File.Move(NewName + ".tmp", NewName);
             }
             catch
             {
@@ -260,7 +268,7 @@ namespace RESIZER {
             bi.BeginInit();
             bi.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
             bi.CacheOption = BitmapCacheOption.OnLoad;
-            bi.UriSource = new Uri(RutaOrigen);
+            bi.UriSource = new Uri(Path.GetFullPath(RutaOrigen));
             bi.EndInit();
 
             //rotated
@@ -284,7 +292,7 @@ namespace RESIZER {
             bi.BeginInit();
             bi.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
             bi.CacheOption = BitmapCacheOption.OnLoad;
-            bi.UriSource = new Uri(RutaOrigen);
+            bi.UriSource = new Uri(Path.GetFullPath(RutaOrigen));
             bi.EndInit();
 
             //calcular nuevo tamaño
