@@ -27,9 +27,7 @@ namespace RESIZER {
         protected override void OnContentRendered(EventArgs e) 
 		{
 			base.OnContentRendered(e);
-            string[]  comandos;
-            comandos = Environment.GetCommandLineArgs();
-            ProcessCommand(comandos);
+            ProcessCommand(Environment.GetCommandLineArgs());
 
             App.RetCode = LastCode;
             this.Close(); //Termina el programa después de realizar las operaciones
@@ -275,8 +273,7 @@ namespace RESIZER {
             var bitmap = new TransformedBitmap();
             bitmap.BeginInit();
             bitmap.Source = bi;
-            RotateTransform transform = new RotateTransform(grados);
-            bitmap.Transform = transform;
+            bitmap.Transform = new RotateTransform(grados);
             bitmap.EndInit();
 
             return bitmap;
@@ -304,14 +301,14 @@ namespace RESIZER {
             }
             else if (ResizeXMax == -1)
             {
-                F = (double)ResizeYMax / (double)bi.PixelHeight;
+                F = (double)ResizeYMax / bi.PixelHeight;
                 w = (int)Math.Round(F * bi.PixelWidth);
                 h = (int)Math.Round(F * bi.PixelHeight);
                 
             }
             else if (ResizeYMax == -1)
             {
-                F = (double)ResizeXMax / (double)bi.PixelWidth;
+                F = (double)ResizeXMax / bi.PixelWidth;
                 w = (int)Math.Round(F * bi.PixelWidth);
                 h = (int)Math.Round(F * bi.PixelHeight);
                 
